@@ -416,15 +416,15 @@ namespace Utility
                     }
                 case 5://IDX_LAST_WEEK
                     {
-                        int nDayOfWeek = (int)(dtNow.DayOfWeek) - 1;
+                        int nDayOfWeek = ((int)(dtNow.DayOfWeek) + 6) % 7; // days since Monday
 
                         DateTime start = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
                         oStart = start;
-                        oStart.AddDays(-nDayOfWeek + 7);
+                        oStart = oStart.AddDays(-nDayOfWeek - 7);
 
                         DateTime end = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
                         oEnd = end;
-                        oEnd.AddDays(-nDayOfWeek);
+                        oEnd = oEnd.AddDays(-nDayOfWeek);
                         break;
                     }
                 case 6://IDX_LAST_MONTH

@@ -573,9 +573,7 @@ namespace ExMonitorCore.WebWatchBotObjects
 
             if (sLogFilename.Length > MAX_PATH)
             {
-                // Trimming starts at index 1, so the first character of the path is dropped and
-                // the result is 259 characters long.
-                sLogFilename = sLogFilename.Substring(1, MAX_PATH-1);
+                sLogFilename = sLogFilename.Substring(0, MAX_PATH-1);
             } 
              
             return sLogFilename;

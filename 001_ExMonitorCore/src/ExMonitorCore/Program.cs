@@ -1,0 +1,10 @@
+namespace ExMonitorCore
+{
+    internal static class Program
+    {
+        private static void Main()
+        {
+            new ThreadManager().Main();
+        }
+    }
+}

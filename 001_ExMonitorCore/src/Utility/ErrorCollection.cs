@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Utility
+{
+    /// <summary>
+    /// The error strings that Util captures.
+    /// </summary>
+    public sealed class ErrorCollection : List<string>
+    {
+    }
+}
