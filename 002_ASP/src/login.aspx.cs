@@ -256,7 +256,7 @@ public class login_aspx : global::LoginPage, System.Web.IHttpHandler
         __ctrl.ID = "ValidationSummary2";
         // Validators and buttons only report to a summary whose ValidationGroup string is exactly
         // the same.
-        __ctrl.ValidationGroup = "Login1";
+        __ctrl.ValidationGroup = "Login";
         object[] __parserState = new object[5];
         __parserState[0] = __ctrl;
         __parserState[2] = 1768;
