@@ -26,7 +26,8 @@ namespace MiraTec.ZipLib.Zip
 
 		/// <summary>
 		/// Sets the level from 0 (stored) to 9 (best); the entry is opened at its first write, so
-		/// a level set after PutNextEntry still applies to that entry.
+		/// a level set after PutNextEntry still applies to that entry. (Mono's System.IO.Compression
+		/// deflates at one level whatever it is given.)
 		/// </summary>
 		public void SetLevel(int level)
 		{
