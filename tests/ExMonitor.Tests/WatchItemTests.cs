@@ -1,0 +1,164 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using ExMonitorCore.WebWatchBotObjects;
+using Microsoft.Win32;
+using SqlServerStandIn;
+using Utility;
+using Xunit;
+
+namespace ExMonitor.Tests
+{
+    public class WatchItemTests : IDisposable
+    {
+        private readonly TdsServer m_oServer;
+        private readonly DBCore m_oDBCore;
+        private readonly Util m_oUtil = new Util { ShowErrorMessages = true, InMemoryLog = true };
+        private readonly string m_sVersion = "test-" + Guid.NewGuid().ToString("N");
+
+        public WatchItemTests()
+        {
+            m_oServer = new TdsServer(0, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebWatchBot.sql")));
+            m_oServer.Start();
+            m_oDBCore = new DBCore(ConnectionString(m_oServer.Port));
+            m_oUtil.InitalizeInMemoryLog();
+        }
+
+        public void Dispose()
+        {
+            m_oServer.Stop();
+            Registry.LocalMachine.DeleteSubKeyTree(WatchItem.GetRegistryPath(m_sVersion).TrimEnd('\\'), false);
+        }
+
+        private static string ConnectionString(int nPort)
+        {
+            return string.Format("Server=127.0.0.1,{0};Database=WebWatchBot;User Id=sa;Password=sa;Connect Timeout=5", nPort);
+        }
+
+        private object Column(string sColumn, string sTable, string sKey, long lId)
+        {
+            SqlDataReader oReader = m_oDBCore.ExecuteQueryGetSqlDataReader(string.Format("SELECT {0} FROM {1} WHERE {2} = {3}", sColumn, sTable, sKey, lId));
+            Assert.True(oReader.Read());
+            object oValue = oReader[0];
+            oReader.Close();
+            return oValue;
+        }
+
+        private WatchItem Item(long lId)
+        {
+            return new WatchItem(m_oDBCore, m_oUtil, lId, m_sVersion);
+        }
+
+        [Fact]
+        public void WatchItemsAreKeptInTheDatabase()
+        {
+            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('Web', 1)"));
+            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('Web(1)', 1)"));
+            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('O''Brien', 0)"));
+            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItemStats (WatchItemId, ConsecutiveSuccess, ConsecutiveFailure) VALUES (3, 4, 5)"));
+
+            WatchItem oItem = Item(3);
+            Assert.Equal("Web(2)", oItem.FixDisplayName("Web", 3));
+            Assert.Equal("Web", oItem.FixDisplayName("Web", 1));
+            Assert.Equal("O'Brien", oItem.FixDisplayName("O'Brien", 3));
+            Assert.Equal("O'Brien(1)", oItem.FixDisplayName("O'Brien", 4));
+
+            Assert.Equal("O'Brien", oItem.GetDisplayName());
+            Assert.Null(Item(99).GetDisplayName()); // leaves its reader open
+
+            Assert.True(oItem.SetWatchActive(false));
+            Assert.Equal(false, Column("WatchActive", "WatchItem", "Id", 3));
+            Assert.True(oItem.SetRunState(WatchItem.RUN_STATES.RUNNING));
+            Assert.Equal(1, Column("IsRunning", "WatchItemStats", "WatchItemId", 3));
+            Assert.True(oItem.ResetAlarm());
+            Assert.Equal(0, Column("ConsecutiveSuccess + ConsecutiveFailure", "WatchItemStats", "WatchItemId", 3));
+            Assert.Equal(2, Column("AlarmStatus", "WatchItemStats", "WatchItemId", 3));
+            Assert.Equal(1, Column("AlarmStatusCurrent", "WatchItemStats", "WatchItemId", 3));
+
+            Assert.True(oItem.DBSelect()); // leaves its reader open
+            Assert.True(oItem.DeleteWatchItem());
+            Assert.Equal(true, Column("Pending", "WatchItem", "Id", 3));
+            Assert.True(new WatchList(m_oDBCore, m_oUtil, m_sVersion).DBLoad());
+            Assert.Equal(2, Column("COUNT(*)", "WatchItem", "Pending", 0));
+        }
+
+        [Fact]
+        public void DatabaseErrorsAreReported()
+        {
+            Assert.False(m_oDBCore.ExecuteQuery("UPDATE NoSuchTable SET x = 1"));
+            Assert.Contains("no such table", m_oDBCore.GetLastError());
+            Assert.Null(m_oDBCore.ExecuteQueryGetSqlDataReader("SELECT nothing FROM WatchItem"));
+
+            TcpListener oFree = new TcpListener(IPAddress.Loopback, 0);
+            oFree.Start();
+            int nPort = ((IPEndPoint)oFree.LocalEndpoint).Port;
+            oFree.Stop();
+            WatchItem oItem = new WatchItem(new DBCore(ConnectionString(nPort)), m_oUtil, 1, m_sVersion);
+            Assert.False(oItem.DeleteWatchItem());
+            Assert.False(string.IsNullOrEmpty(oItem.LastError));
+        }
+
+        [Fact]
+        public void PathsComeFromTheRegistry()
+        {
+            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('Web', 1)"));
+            string sBase = WatchItem.GetRegistryPath(m_sVersion);
+            Assert.EndsWith(string.Format("MiraTec\\WebWatchBot\\{0}\\", m_sVersion), sBase);
+
+            WatchItem oItem = Item(1);
+            Assert.Equal("1", oItem.GetDataPath()); // no DATA_PATH yet
+            Assert.Equal("You need to set the data path", oItem.LastError);
+            Assert.Null(oItem.GetLogFilename()); // no LOG_TYPE yet
+
+            using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(sBase + "General"))
+            {
+                oKey.SetValue("DATA_PATH", @"C:\Data");
+                oKey.SetValue("LOG_TYPE", "0");
+                Assert.Null(oItem.GetLogFilename());
+                oKey.SetValue("LOG_TYPE", "1");
+            }
+
+            Assert.Equal(@"C:\Data1", oItem.GetDataPath());
+            Assert.Equal(@"C:\Data1\Web.html", oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.HTTP));
+            Assert.Equal(@"C:\Data1\Web.txt", oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.PING));
+            Assert.Equal(@"C:\Data1\NotFound.html", oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.CPU));
+            Assert.Equal("Web.html", oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.HTTP, false));
+            Assert.Equal(@"C:\Data\logs\Web_log.txt", oItem.GetLogFilename());
+
+            string sLong = new string('L', 300);
+            Assert.True(m_oDBCore.ExecuteQuery(string.Format("UPDATE WatchItem SET DisplayName = '{0}' WHERE Id = 1", sLong)));
+            string sLog = oItem.GetLogFilename();
+            Assert.Equal(259, sLog.Length);
+            Assert.StartsWith(@"C:\Data\logs\LLL", sLog);
+            Assert.Equal(255, Path.GetFileNameWithoutExtension(oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.HTTP, false)).Length);
+        }
+
+        [Fact]
+        public void ErrorsOfTheItemReachItsErrorLog()
+        {
+            WatchItem oItem = Item(1);
+            m_oUtil.CaptureError("<lost>");
+            Assert.Equal("[", oItem.LastErrorLog.Substring(0, 1));
+            Assert.EndsWith("]&lt;lost&gt;<br>", oItem.LastErrorLog);
+        }
+
+        [Fact]
+        public void WatchTexts()
+        {
+            Assert.Equal(WatchItem.WATCH_TYPES.DRIVE, WatchItem.GetWatchTypeByName("disk usage"));
+            Assert.Equal(WatchItem.WATCH_TYPES.TRANSACTION, WatchItem.GetWatchTypeByName("Transactions"));
+            Assert.Equal((WatchItem.WATCH_TYPES)(-1), WatchItem.GetWatchTypeByName("DRIVE"));
+            Assert.Equal("Transaction", WatchItem.GetWatchTypeByNumber(WatchItem.WATCH_TYPES.TRANSACTION));
+            Assert.Equal("Unknown", WatchItem.GetWatchTypeByNumber(WatchItem.WATCH_TYPES.RESERVED1));
+            Assert.Equal((WatchItem.WATCH_STATUS)(-1), WatchItem.GetWatchStatusByName("all"));
+            Assert.Equal(WatchItem.WATCH_STATUS.DOWN, WatchItem.GetWatchStatusByName("Down"));
+            Assert.Equal("1 second", WatchItem.GetIntervalText(1, (int)WatchItem.INTERVAL.SECOND));
+            Assert.Equal("5 minutes", WatchItem.GetIntervalText(5, (int)WatchItem.INTERVAL.MINUTE));
+            Assert.Null(WatchItem.GetIntervalText(5, 4));
+            Assert.Equal("Maintenance", WatchItem.GetRunState((int)WatchItem.RUN_STATES.MAINTENANCE));
+            Assert.Equal("Sleeping", WatchItem.GetRunState((int)WatchItem.RUN_STATES.QUIT));
+        }
+    }
+}
