@@ -1,7 +1,8 @@
 // Stand-in for SQL Server, which cannot be had here: a small TDS server on 127.0.0.1 that
 // SqlClient connects to. It answers pre-login without encryption, acknowledges LOGIN7 whatever
 // the credentials, and runs each SQL batch on a new in-memory SQLite database made from the
-// schema file at start, answering result sets, row counts and errors (as error tokens).
+// schema file at start, answering result sets, row counts and errors (as error tokens). Values
+// come as parameters through sp_executesql, as SqlClient sends a command that has parameters.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -18,7 +19,9 @@ namespace SqlServerStandIn
 {
     public class TdsServer
     {
-        private const byte PKT_SQLBATCH = 0x01, PKT_REPLY = 0x04, PKT_ATTENTION = 0x06, PKT_LOGIN7 = 0x10, PKT_PRELOGIN = 0x12;
+        private const byte PKT_SQLBATCH = 0x01, PKT_RPC = 0x03, PKT_REPLY = 0x04, PKT_ATTENTION = 0x06, PKT_LOGIN7 = 0x10, PKT_PRELOGIN = 0x12;
+        private const byte TOKEN_DONE = 0xFD, TOKEN_DONEPROC = 0xFE, TOKEN_DONEINPROC = 0xFF;
+        private const ushort SP_EXECUTESQL = 10;
         private const ushort DONE_FINAL = 0x00, DONE_MORE = 0x01, DONE_ERROR = 0x02, DONE_COUNT = 0x10, DONE_ATTN = 0x20;
         private const byte TYPE_INTN = 0x26, TYPE_BITN = 0x68, TYPE_FLTN = 0x6D, TYPE_NVARCHAR = 0xE7, TYPE_VARBINARY = 0xA5;
         private static readonly byte[] COLLATION = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // Latin1_General_CI_AS
@@ -98,7 +101,8 @@ namespace SqlServerStandIn
                         {
                             case PKT_PRELOGIN: oReply = PreLogin(oSession); break;
                             case PKT_LOGIN7: Login(aMessage, oSession, oReply); break;
-                            case PKT_SQLBATCH: RunBatch(BatchText(aMessage, oSession), oReply); break;
+                            case PKT_SQLBATCH: RunBatch(BatchText(aMessage, oSession), null, oReply); break;
+                            case PKT_RPC: RunRpc(aMessage, oSession, oReply); break;
                             case PKT_ATTENTION: oReply.Done(DONE_ATTN, 0); break;
                             default:
                                 oReply.Error(string.Format("The SQL Server stand-in does not take requests of type {0}.", nType));
@@ -236,36 +240,143 @@ namespace SqlServerStandIn
             return Encoding.Unicode.GetString(aBatch, nStart, aBatch.Length - nStart);
         }
 
-        private void RunBatch(string sSQL, Tokens oReply)
+        /// <summary>
+        /// Runs a batch; with parameters (from sp_executesql) it answers as a procedure does.
+        /// </summary>
+        private void RunBatch(string sSQL, List<SqliteParameter> aParameters, Tokens oReply)
         {
             bool bResults = false;
+            byte nDone = aParameters == null ? TOKEN_DONE : TOKEN_DONEINPROC;
             lock (m_oLock)
             {
                 try
                 {
                     using (SqliteCommand oCommand = new SqliteCommand(ToSqlite(sSQL), m_oDatabase))
-                    using (SqliteDataReader oReader = oCommand.ExecuteReader())
                     {
-                        do
+                        if (aParameters != null) oCommand.Parameters.AddRange(aParameters.ToArray());
+                        using (SqliteDataReader oReader = oCommand.ExecuteReader())
                         {
-                            if (oReader.FieldCount == 0) continue;
-                            WriteResult(oReader, oReply);
-                            bResults = true;
-                        } while (oReader.NextResult());
-                        oReader.Close();
-                        if (!bResults) oReply.Done(DONE_COUNT, Math.Max(oReader.RecordsAffected, 0));
-                        else oReply.Done(DONE_FINAL, 0);
+                            do
+                            {
+                                if (oReader.FieldCount == 0) continue;
+                                WriteResult(oReader, oReply, nDone);
+                                bResults = true;
+                            } while (oReader.NextResult());
+                            oReader.Close();
+                            if (!bResults) oReply.Done((ushort)(DONE_COUNT | (aParameters == null ? DONE_FINAL : DONE_MORE)), Math.Max(oReader.RecordsAffected, 0), nDone);
+                            else if (aParameters == null) oReply.Done(DONE_FINAL, 0, nDone);
+                        }
                     }
                 }
                 catch (SqliteException e)
                 {
                     oReply.Error(e.Message);
-                    oReply.Done(DONE_ERROR, 0);
+                    oReply.Done((ushort)(DONE_ERROR | (aParameters == null ? DONE_FINAL : DONE_MORE)), 0, nDone);
                 }
+            }
+            if (aParameters != null)
+            {
+                oReply.Byte(0x79); // RETURNSTATUS
+                oReply.UInt32(0);
+                oReply.Done(DONE_FINAL, 0, TOKEN_DONEPROC);
             }
         }
 
-        private static void WriteResult(SqliteDataReader oReader, Tokens oReply)
+        /// <summary>
+        /// Takes sp_executesql: the statement, the declaration of its parameters, then their values.
+        /// </summary>
+        private void RunRpc(byte[] aRpc, Session oSession, Tokens oReply)
+        {
+            int nPos = oSession.Is72OrLater ? BitConverter.ToInt32(aRpc, 0) : 0;
+            ushort nNameLength = BitConverter.ToUInt16(aRpc, nPos);
+            ushort nProcId = nNameLength == 0xFFFF ? BitConverter.ToUInt16(aRpc, nPos + 2) : (ushort)0;
+            if (nProcId != SP_EXECUTESQL)
+            {
+                oReply.Error("The SQL Server stand-in runs no procedure but sp_executesql.");
+                oReply.Done(DONE_ERROR, 0, TOKEN_DONEPROC);
+                return;
+            }
+            nPos += 6; // ProcID switch, ProcID, OptionFlags
+            List<SqliteParameter> aParameters = new List<SqliteParameter>();
+            string sSQL = null;
+            try
+            {
+                for (int i = 0; nPos < aRpc.Length; i++)
+                {
+                    string sName = Encoding.Unicode.GetString(aRpc, nPos + 1, aRpc[nPos] * 2);
+                    nPos += 1 + aRpc[nPos] * 2 + 1; // name, status flags
+                    object oValue = ReadValue(aRpc, ref nPos);
+                    if (i == 0) sSQL = (string)oValue;
+                    else if (i > 1) aParameters.Add(new SqliteParameter(sName, oValue));
+                }
+            }
+            catch (NotSupportedException e)
+            {
+                oReply.Error(e.Message);
+                oReply.Done(DONE_ERROR, 0, TOKEN_DONEPROC);
+                return;
+            }
+            RunBatch(sSQL, aParameters, oReply);
+        }
+
+        /// <summary>
+        /// Reads a parameter's TYPE_INFO and value, for the types that SqlClient sends.
+        /// </summary>
+        private static object ReadValue(byte[] a, ref int nPos)
+        {
+            byte nType = a[nPos++];
+            switch (nType)
+            {
+                case TYPE_INTN:
+                case TYPE_BITN:
+                case TYPE_FLTN:
+                    {
+                        nPos++; // max length
+                        int nLength = a[nPos++];
+                        int nStart = nPos;
+                        nPos += nLength;
+                        if (nLength == 0) return DBNull.Value;
+                        if (nType == TYPE_BITN) return a[nStart] != 0;
+                        if (nType == TYPE_FLTN) return nLength == 8 ? BitConverter.ToDouble(a, nStart) : BitConverter.ToSingle(a, nStart);
+                        return nLength == 8 ? BitConverter.ToInt64(a, nStart) : nLength == 4 ? BitConverter.ToInt32(a, nStart) : nLength == 2 ? BitConverter.ToInt16(a, nStart) : (long)a[nStart];
+                    }
+                case TYPE_NVARCHAR:
+                case 0xEF: // NCHAR
+                case TYPE_VARBINARY:
+                    {
+                        ushort nMax = BitConverter.ToUInt16(a, nPos);
+                        nPos += 2 + (nType == TYPE_VARBINARY ? 0 : COLLATION.Length);
+                        MemoryStream oData = new MemoryStream();
+                        if (nMax == 0xFFFF)
+                        {
+                            // PLP: the total length, then parts until an empty one.
+                            bool bNull = BitConverter.ToUInt64(a, nPos) == ulong.MaxValue;
+                            nPos += 8;
+                            if (bNull) return DBNull.Value;
+                            for (int nPart = BitConverter.ToInt32(a, nPos); nPart > 0; nPart = BitConverter.ToInt32(a, nPos))
+                            {
+                                oData.Write(a, nPos + 4, nPart);
+                                nPos += 4 + nPart;
+                            }
+                            nPos += 4;
+                        }
+                        else
+                        {
+                            ushort nLength = BitConverter.ToUInt16(a, nPos);
+                            nPos += 2;
+                            if (nLength == 0xFFFF) return DBNull.Value;
+                            oData.Write(a, nPos, nLength);
+                            nPos += nLength;
+                        }
+                        if (nType == TYPE_VARBINARY) return oData.ToArray();
+                        return Encoding.Unicode.GetString(oData.ToArray());
+                    }
+                default:
+                    throw new NotSupportedException(string.Format("The SQL Server stand-in takes no parameter of type 0x{0:X2}.", nType));
+            }
+        }
+
+        private static void WriteResult(SqliteDataReader oReader, Tokens oReply, byte nDone)
         {
             int nColumns = oReader.FieldCount;
             List<object[]> aRows = new List<object[]>();
@@ -306,7 +417,7 @@ namespace SqlServerStandIn
                     oReply.Value(aTypes[i], aSizes[i], aRow[i]);
                 }
             }
-            oReply.Done(DONE_COUNT | DONE_MORE, aRows.Count);
+            oReply.Done(DONE_COUNT | DONE_MORE, aRows.Count, nDone);
         }
 
         /// <summary>
@@ -382,9 +493,9 @@ namespace SqlServerStandIn
                 BVarChar(sOld);
             }
 
-            public void Done(ushort nStatus, long nRowCount)
+            public void Done(ushort nStatus, long nRowCount, byte nToken = TOKEN_DONE)
             {
-                Byte(0xFD);
+                Byte(nToken);
                 UInt16(nStatus);
                 UInt16(0);
                 if (Session.Is72OrLater) m_oWriter.Write(nRowCount); else m_oWriter.Write((int)nRowCount);

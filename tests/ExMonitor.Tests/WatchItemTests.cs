@@ -37,13 +37,24 @@ namespace ExMonitor.Tests
             return string.Format("Server=127.0.0.1,{0};Database=WebWatchBot;User Id=sa;Password=sa;Connect Timeout=5", nPort);
         }
 
-        private object Column(string sColumn, string sTable, string sKey, long lId)
+        /// <summary>
+        /// Runs a statement with its values as parameters (@p0, @p1...) on a connection of its own,
+        /// and gives the first column of the first row.
+        /// </summary>
+        private object Sql(string sSQL, params object[] aValues)
         {
-            SqlDataReader oReader = m_oDBCore.ExecuteQueryGetSqlDataReader(string.Format("SELECT {0} FROM {1} WHERE {2} = {3}", sColumn, sTable, sKey, lId));
-            Assert.True(oReader.Read());
-            object oValue = oReader[0];
-            oReader.Close();
-            return oValue;
+            using (SqlConnection oConnection = new SqlConnection(ConnectionString(m_oServer.Port)))
+            using (SqlCommand oCommand = new SqlCommand(sSQL, oConnection))
+            {
+                for (int i = 0; i < aValues.Length; i++) oCommand.Parameters.AddWithValue("@p" + i, aValues[i]);
+                oConnection.Open();
+                return oCommand.ExecuteScalar();
+            }
+        }
+
+        private void AddItems(params string[] aNames)
+        {
+            foreach (string sName in aNames) Sql("INSERT INTO WatchItem (DisplayName, WatchType) VALUES (@p0, @p1)", sName, (int)WatchItem.WATCH_TYPES.HTTP);
         }
 
         private WatchItem Item(long lId)
@@ -54,10 +65,8 @@ namespace ExMonitor.Tests
         [Fact]
         public void WatchItemsAreKeptInTheDatabase()
         {
-            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('Web', 1)"));
-            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('Web(1)', 1)"));
-            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('O''Brien', 0)"));
-            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItemStats (WatchItemId, ConsecutiveSuccess, ConsecutiveFailure) VALUES (3, 4, 5)"));
+            AddItems("Web", "Web(1)", "O'Brien");
+            Sql("INSERT INTO WatchItemStats (WatchItemId, ConsecutiveSuccess, ConsecutiveFailure) VALUES (@p0, @p1, @p2)", 3, 4, 5);
 
             WatchItem oItem = Item(3);
             Assert.Equal("Web(2)", oItem.FixDisplayName("Web", 3));
@@ -69,19 +78,19 @@ namespace ExMonitor.Tests
             Assert.Null(Item(99).GetDisplayName()); // leaves its reader open
 
             Assert.True(oItem.SetWatchActive(false));
-            Assert.Equal(false, Column("WatchActive", "WatchItem", "Id", 3));
+            Assert.Equal(false, Sql("SELECT WatchActive FROM WatchItem WHERE Id = @p0", 3));
             Assert.True(oItem.SetRunState(WatchItem.RUN_STATES.RUNNING));
-            Assert.Equal(1, Column("IsRunning", "WatchItemStats", "WatchItemId", 3));
+            Assert.Equal(1, Sql("SELECT IsRunning FROM WatchItemStats WHERE WatchItemId = @p0", 3));
             Assert.True(oItem.ResetAlarm());
-            Assert.Equal(0, Column("ConsecutiveSuccess + ConsecutiveFailure", "WatchItemStats", "WatchItemId", 3));
-            Assert.Equal(2, Column("AlarmStatus", "WatchItemStats", "WatchItemId", 3));
-            Assert.Equal(1, Column("AlarmStatusCurrent", "WatchItemStats", "WatchItemId", 3));
+            Assert.Equal(0, Sql("SELECT ConsecutiveSuccess + ConsecutiveFailure FROM WatchItemStats WHERE WatchItemId = @p0", 3));
+            Assert.Equal(2, Sql("SELECT AlarmStatus FROM WatchItemStats WHERE WatchItemId = @p0", 3));
+            Assert.Equal(1, Sql("SELECT AlarmStatusCurrent FROM WatchItemStats WHERE WatchItemId = @p0", 3));
 
             Assert.True(oItem.DBSelect()); // leaves its reader open
             Assert.True(oItem.DeleteWatchItem());
-            Assert.Equal(true, Column("Pending", "WatchItem", "Id", 3));
+            Assert.Equal(true, Sql("SELECT Pending FROM WatchItem WHERE Id = @p0", 3));
             Assert.True(new WatchList(m_oDBCore, m_oUtil, m_sVersion).DBLoad());
-            Assert.Equal(2, Column("COUNT(*)", "WatchItem", "Pending", 0));
+            Assert.Equal(2, Sql("SELECT COUNT(*) FROM WatchItem WHERE Pending = @p0", false));
         }
 
         [Fact]
@@ -103,7 +112,7 @@ namespace ExMonitor.Tests
         [Fact]
         public void PathsComeFromTheRegistry()
         {
-            Assert.True(m_oDBCore.ExecuteQuery("INSERT INTO WatchItem (DisplayName, WatchType) VALUES ('Web', 1)"));
+            AddItems("Web");
             string sBase = WatchItem.GetRegistryPath(m_sVersion);
             Assert.EndsWith(string.Format("MiraTec\\WebWatchBot\\{0}\\", m_sVersion), sBase);
 
@@ -127,8 +136,7 @@ namespace ExMonitor.Tests
             Assert.Equal("Web.html", oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.HTTP, false));
             Assert.Equal(@"C:\Data\logs\Web_log.txt", oItem.GetLogFilename());
 
-            string sLong = new string('L', 300);
-            Assert.True(m_oDBCore.ExecuteQuery(string.Format("UPDATE WatchItem SET DisplayName = '{0}' WHERE Id = 1", sLong)));
+            Sql("UPDATE WatchItem SET DisplayName = @p0 WHERE Id = @p1", new string('L', 300), 1);
             string sLog = oItem.GetLogFilename();
             Assert.Equal(259, sLog.Length);
             Assert.StartsWith(@"C:\Data\logs\LLL", sLog);
