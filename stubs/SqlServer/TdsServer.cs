@@ -233,10 +233,17 @@ namespace SqlServerStandIn
             oReply.Done(DONE_FINAL, 0);
         }
 
+        /// <summary>
+        /// From TDS 7.2 on, a request starts with ALL_HEADERS, whose first DWORD is its length.
+        /// </summary>
+        private static int HeadersLength(byte[] aRequest, Session oSession)
+        {
+            return oSession.Is72OrLater ? BitConverter.ToInt32(aRequest, 0) : 0;
+        }
+
         private static string BatchText(byte[] aBatch, Session oSession)
         {
-            // From TDS 7.2 on, a batch starts with ALL_HEADERS, whose first DWORD is its length.
-            int nStart = oSession.Is72OrLater ? BitConverter.ToInt32(aBatch, 0) : 0;
+            int nStart = HeadersLength(aBatch, oSession);
             return Encoding.Unicode.GetString(aBatch, nStart, aBatch.Length - nStart);
         }
 
@@ -245,15 +252,16 @@ namespace SqlServerStandIn
         /// </summary>
         private void RunBatch(string sSQL, List<SqliteParameter> aParameters, Tokens oReply)
         {
-            bool bResults = false;
-            byte nDone = aParameters == null ? TOKEN_DONE : TOKEN_DONEINPROC;
+            bool bResults = false, bProcedure = aParameters != null;
+            byte nDone = bProcedure ? TOKEN_DONEINPROC : TOKEN_DONE;
+            ushort nLast = bProcedure ? DONE_MORE : DONE_FINAL; // a procedure ends with its DONEPROC
             lock (m_oLock)
             {
                 try
                 {
                     using (SqliteCommand oCommand = new SqliteCommand(ToSqlite(sSQL), m_oDatabase))
                     {
-                        if (aParameters != null) oCommand.Parameters.AddRange(aParameters.ToArray());
+                        if (bProcedure) oCommand.Parameters.AddRange(aParameters.ToArray());
                         using (SqliteDataReader oReader = oCommand.ExecuteReader())
                         {
                             do
@@ -263,18 +271,18 @@ namespace SqlServerStandIn
                                 bResults = true;
                             } while (oReader.NextResult());
                             oReader.Close();
-                            if (!bResults) oReply.Done((ushort)(DONE_COUNT | (aParameters == null ? DONE_FINAL : DONE_MORE)), Math.Max(oReader.RecordsAffected, 0), nDone);
-                            else if (aParameters == null) oReply.Done(DONE_FINAL, 0, nDone);
+                            if (!bResults) oReply.Done((ushort)(DONE_COUNT | nLast), Math.Max(oReader.RecordsAffected, 0), nDone);
+                            else if (!bProcedure) oReply.Done(DONE_FINAL, 0, nDone);
                         }
                     }
                 }
                 catch (SqliteException e)
                 {
                     oReply.Error(e.Message);
-                    oReply.Done((ushort)(DONE_ERROR | (aParameters == null ? DONE_FINAL : DONE_MORE)), 0, nDone);
+                    oReply.Done((ushort)(DONE_ERROR | nLast), 0, nDone);
                 }
             }
-            if (aParameters != null)
+            if (bProcedure)
             {
                 oReply.Byte(0x79); // RETURNSTATUS
                 oReply.UInt32(0);
@@ -287,7 +295,7 @@ namespace SqlServerStandIn
         /// </summary>
         private void RunRpc(byte[] aRpc, Session oSession, Tokens oReply)
         {
-            int nPos = oSession.Is72OrLater ? BitConverter.ToInt32(aRpc, 0) : 0;
+            int nPos = HeadersLength(aRpc, oSession);
             ushort nNameLength = BitConverter.ToUInt16(aRpc, nPos);
             ushort nProcId = nNameLength == 0xFFFF ? BitConverter.ToUInt16(aRpc, nPos + 2) : (ushort)0;
             if (nProcId != SP_EXECUTESQL)
