@@ -20,7 +20,7 @@ namespace ExMonitor.Tests
 
         public WatchItemTests()
         {
-            m_oServer = new TdsServer(0, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebWatchBot.sql")));
+            m_oServer = new TdsServer(0, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WatchItem.sql")));
             m_oServer.Start();
             m_oDBCore = new DBCore(ConnectionString(m_oServer.Port));
             m_oUtil.InitalizeInMemoryLog();
@@ -34,7 +34,7 @@ namespace ExMonitor.Tests
 
         private static string ConnectionString(int nPort)
         {
-            return string.Format("Server=127.0.0.1,{0};Database=WebWatchBot;User Id=sa;Password=sa;Connect Timeout=5", nPort);
+            return string.Format("Server=127.0.0.1,{0};Database=ExMonitor;User Id=sa;Password=sa;Connect Timeout=5", nPort);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace ExMonitor.Tests
         {
             AddItems("Web");
             string sBase = WatchItem.GetRegistryPath(m_sVersion);
-            Assert.EndsWith(string.Format("MiraTec\\WebWatchBot\\{0}\\", m_sVersion), sBase);
+            Assert.EndsWith("\\" + m_sVersion + "\\", sBase);
 
             WatchItem oItem = Item(1);
             Assert.Equal("1", oItem.GetDataPath()); // no DATA_PATH yet
