@@ -101,10 +101,7 @@ namespace ExMonitor.Tests
         [Fact]
         public void NothingListeningGivesFalseWithTheError()
         {
-            TcpListener oFree = new TcpListener(IPAddress.Loopback, 0);
-            oFree.Start();
-            int nPort = ((IPEndPoint)oFree.LocalEndpoint).Port;
-            oFree.Stop();
+            int nPort = FreePort.Next();
 
             Util oUtil = new Util();
             CertificateMonitor oMonitor = new CertificateMonitor(oUtil);

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -21,10 +20,7 @@ namespace ExMonitor.Tests
 
         public LoginSiteTests()
         {
-            TcpListener oFree = new TcpListener(IPAddress.Loopback, 0);
-            oFree.Start();
-            int nPort = ((IPEndPoint)oFree.LocalEndpoint).Port;
-            oFree.Stop();
+            int nPort = FreePort.Next();
             m_sUrl = string.Format("http://127.0.0.1:{0}/Login.aspx", nPort);
 
             string sRoot = AppDomain.CurrentDomain.BaseDirectory;

@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using ExMonitorCore.WebWatchBotObjects;
 using Microsoft.Win32;
 using SqlServerStandIn;
@@ -100,10 +98,7 @@ namespace ExMonitor.Tests
             Assert.Contains("no such table", m_oDBCore.GetLastError());
             Assert.Null(m_oDBCore.ExecuteQueryGetSqlDataReader("SELECT nothing FROM WatchItem"));
 
-            TcpListener oFree = new TcpListener(IPAddress.Loopback, 0);
-            oFree.Start();
-            int nPort = ((IPEndPoint)oFree.LocalEndpoint).Port;
-            oFree.Stop();
+            int nPort = FreePort.Next();
             WatchItem oItem = new WatchItem(new DBCore(ConnectionString(nPort)), m_oUtil, 1, m_sVersion);
             Assert.False(oItem.DeleteWatchItem());
             Assert.False(string.IsNullOrEmpty(oItem.LastError));
