@@ -46,15 +46,15 @@ namespace ExMonitor.Tests
                 oListener.Stop();
             }
 
-            Assert.True(nRequests >= 99, "requests: " + nRequests);
-            for (int i = 1; i < 100; i++)
+            Assert.True(nRequests >= 100, "requests: " + nRequests);
+            for (int i = 1; i <= 100; i++)
             {
                 string sLog = File.ReadAllText(string.Format(@"C:\temp\thread-Thread {0}-log.txt", i));
                 Assert.Contains("Loading web page", sLog);
                 Assert.Contains(string.Format("worker thread Thread {0}: terminated...Count=", i), sLog);
             }
             string sCopy = File.ReadAllText(@"c:\temp\mainthread-log.txt");
-            Assert.Contains("main thread: Starting worker thread Thread 99", sCopy);
+            Assert.Contains("main thread: Starting worker thread Thread 100", sCopy);
             Assert.Contains(sCopy.Trim(), File.ReadAllText(@"c:\temp\ExMonitor_log.txt"));
         }
     }

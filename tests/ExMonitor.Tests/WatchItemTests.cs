@@ -73,7 +73,7 @@ namespace ExMonitor.Tests
             Assert.Equal("O'Brien(1)", oItem.FixDisplayName("O'Brien", 4));
 
             Assert.Equal("O'Brien", oItem.GetDisplayName());
-            Assert.Null(Item(99).GetDisplayName()); // leaves its reader open
+            Assert.Null(Item(99).GetDisplayName());
 
             Assert.True(oItem.SetWatchActive(false));
             Assert.Equal(false, Sql("SELECT WatchActive FROM WatchItem WHERE Id = @p0", 3));
@@ -84,10 +84,13 @@ namespace ExMonitor.Tests
             Assert.Equal(2, Sql("SELECT AlarmStatus FROM WatchItemStats WHERE WatchItemId = @p0", 3));
             Assert.Equal(1, Sql("SELECT AlarmStatusCurrent FROM WatchItemStats WHERE WatchItemId = @p0", 3));
 
-            Assert.True(oItem.DBSelect()); // leaves its reader open
+            Assert.True(oItem.DBSelect());
             Assert.True(oItem.DeleteWatchItem());
             Assert.Equal(true, Sql("SELECT Pending FROM WatchItem WHERE Id = @p0", 3));
-            Assert.True(new WatchList(m_oDBCore, m_oUtil, m_sVersion).DBLoad());
+            WatchList oList = new WatchList(m_oDBCore, m_oUtil, m_sVersion);
+            Assert.True(oList.DBLoad());
+            Assert.Equal(new[] { "Web", "Web(1)" }, oList.WatchItems.Values);
+            Assert.Equal(new[] { 1L, 2L }, oList.WatchItems.Keys);
             Assert.Equal(2, Sql("SELECT COUNT(*) FROM WatchItem WHERE Pending = @p0", false));
         }
 
@@ -102,6 +105,8 @@ namespace ExMonitor.Tests
             WatchItem oItem = new WatchItem(new DBCore(ConnectionString(nPort)), m_oUtil, 1, m_sVersion);
             Assert.False(oItem.DeleteWatchItem());
             Assert.False(string.IsNullOrEmpty(oItem.LastError));
+            Assert.False(oItem.DBSelect());
+            Assert.False(new WatchList(new DBCore(ConnectionString(nPort)), m_oUtil, m_sVersion).DBLoad());
         }
 
         [Fact]
@@ -136,6 +141,11 @@ namespace ExMonitor.Tests
             Assert.Equal(259, sLog.Length);
             Assert.StartsWith(@"C:\Data\logs\LLL", sLog);
             Assert.Equal(255, Path.GetFileNameWithoutExtension(oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.HTTP, false)).Length);
+
+            // A name that is short alone but too long with the path is cut to fit the path.
+            Sql("UPDATE WatchItem SET DisplayName = @p0 WHERE Id = @p1", new string('L', 254), 1);
+            Assert.Equal(260, oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.HTTP).Length);
+            Assert.StartsWith(@"C:\Data1\LLL", oItem.GetOutputFilename((uint)WatchItem.WATCH_TYPES.PING));
         }
 
         [Fact]

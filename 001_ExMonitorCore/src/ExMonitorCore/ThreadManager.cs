@@ -28,7 +28,7 @@ namespace ExMonitorCore
 
             int TOTAL_THREADS = 100;
 
-            for (int i = 1; i < TOTAL_THREADS; i++)
+            for (int i = 1; i <= TOTAL_THREADS; i++)
             {
                 oWorker = new ThreadWorker();
                 oThread = new Thread(new ThreadStart(oWorker.DoWork));
@@ -51,7 +51,7 @@ namespace ExMonitorCore
             Thread.Sleep(5000); // Give the thread some time to do stuff...
 
             // Signal the worker thread to terminate via a public property.
-            for (int i = 1; i < TOTAL_THREADS; i++)
+            for (int i = 1; i <= TOTAL_THREADS; i++)
             {
                 oWorker = _MyTcpWorkerList[i];
                 oWorker.RequestStop();

@@ -580,6 +580,8 @@ namespace Utility
             }
             catch (Exception ex)
             {
+                StreamToZip.Close();
+                ZipStream.Close();
                 throw ex;
             }
 
@@ -605,6 +607,7 @@ namespace Utility
                 //read source
                 if (!System.IO.File.Exists(sFile))
                 {
+                    ZipStream.Close();
                     throw new System.IO.FileNotFoundException("The specified file " + sFile + " could not be found.");
                 }
 
@@ -635,6 +638,8 @@ namespace Utility
                 }
                 catch (Exception ex)
                 {
+                    StreamToZip.Close();
+                    ZipStream.Close();
                     throw ex;
                 }
                 StreamToZip.Close();

@@ -59,7 +59,7 @@ namespace ExMonitorCore.WebWatchBotObjects
 
             try
             {
-                m_oUtil.WriteToLogFile(string.Format(en_us.HttpGetStart, m_sHostname));
+                m_oUtil.WriteToLogFile(string.Format("Getting the certificate of {0}", m_sHostname));
 
                 m_oHttps.Get(m_sHostname);
 
@@ -79,7 +79,7 @@ namespace ExMonitorCore.WebWatchBotObjects
                 _serverCertificateData.Usage = m_oHttps.SSLServerCert.Usage;
                 _serverCertificateData.Version = m_oHttps.SSLServerCert.Version;
 
-                m_oUtil.WriteToLogFile(string.Format(en_us.HttpGetEnd, m_sHostname));
+                m_oUtil.WriteToLogFile(string.Format("Got the certificate of {0}", m_sHostname));
             }
             catch (System.Exception e)
             {

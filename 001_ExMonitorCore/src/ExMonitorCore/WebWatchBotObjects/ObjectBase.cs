@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ExMonitorCore.Resources;
 using System.Data.SqlClient;
 using nsoftware.IPWorksSSL;
@@ -355,8 +356,8 @@ namespace ExMonitorCore.WebWatchBotObjects
         /// <summary>
         /// The match is case-insensitive but must use the full display text, such as "DISK USAGE",
         /// not the enum name DRIVE. Unknown names give -1, which is not a member of the enum.
-        /// "TRANSACTIONS" is plural here while GetWatchTypeByNumber returns "Transaction", and SFTP
-        /// has no name, so not every text round-trips. A null name throws.
+        /// Each text of GetWatchTypeByNumber, and the plural "TRANSACTIONS", is matched. A null name
+        /// throws.
         /// </summary>
         public static WATCH_TYPES GetWatchTypeByName(string sName)
         {
@@ -372,6 +373,7 @@ namespace ExMonitorCore.WebWatchBotObjects
                 case "FTP (FILE TRANSFER PROTOCOL)": nWatchType = WATCH_TYPES.FTP; break;
                 case "PORT": nWatchType = WATCH_TYPES.PORT; break;
                 case "DNS (DOMAIN NAME SERVICE)": nWatchType = WATCH_TYPES.DNS; break;
+                case "TRANSACTION":
                 case "TRANSACTIONS": nWatchType = WATCH_TYPES.TRANSACTION; break;
                 case "LAST": nWatchType = WATCH_TYPES.LAST; break;
                 case "INVISIBLE": nWatchType = WATCH_TYPES.INVISIBLE; break;
@@ -388,6 +390,7 @@ namespace ExMonitorCore.WebWatchBotObjects
                 case "SNMP (SIMPLE NETWORK MANAGEMENT PROTOCOL)": nWatchType = WATCH_TYPES.SNMP; break;
                 case "CUSTOM": nWatchType = WATCH_TYPES.CUSTOM; break;
                 case "TRACE ROUTE": nWatchType = WATCH_TYPES.TRACEROUTE; break;
+                case "SFTP": nWatchType = WATCH_TYPES.SFTP; break;
                 default: nWatchType = (WATCH_TYPES)(-1); break;
             }
 
@@ -477,8 +480,13 @@ namespace ExMonitorCore.WebWatchBotObjects
 
             oSqlDataReader = m_oDBCore.ExecuteQueryGetSqlDataReader(sSQL);
 
-            // With no rows the reader is returned without being closed.
-            if (oSqlDataReader == null || !oSqlDataReader.HasRows) return null;
+            if (oSqlDataReader == null) return null;
+
+            if (!oSqlDataReader.HasRows)
+            {
+                oSqlDataReader.Close();
+                return null;
+            }
             
             if (oSqlDataReader.Read())
             {
@@ -512,11 +520,10 @@ namespace ExMonitorCore.WebWatchBotObjects
                 case (int)WatchItem.WATCH_TYPES.HTTPS:
                 case (int)WatchItem.WATCH_TYPES.TRANSACTION:
                     sLogFilename = string.Format("{0}{1}.html", sPath , sWatchFilename);
-                    // Trimming the name to MAX_PATH-5 (255) characters ignores the length of the
-                    // path, so the result can still exceed MAX_PATH once the path is added back.
+                    // The name is trimmed so that path, name and extension fit in MAX_PATH.
                     if (sLogFilename.Length > MAX_PATH)
                     {
-                        sLogFilename = string.Format("{0}{1}.html", sPath , sWatchFilename.Substring (0, MAX_PATH - 5 ));
+                        sLogFilename = string.Format("{0}{1}.html", sPath , sWatchFilename.Substring (0, MAX_PATH - 5 - (sPath == null ? 0 : sPath.Length)));
                     }
                     break;
                 case (int)WatchItem.WATCH_TYPES.PING:
@@ -538,7 +545,7 @@ namespace ExMonitorCore.WebWatchBotObjects
                     sLogFilename = string.Format("{0}{1}.txt", sPath, sWatchFilename);
                     if (sLogFilename.Length > MAX_PATH)
                     {
-                        sLogFilename = string.Format("{0}{1}.txt", sPath, sWatchFilename.Substring(0, MAX_PATH - 5));
+                        sLogFilename = string.Format("{0}{1}.txt", sPath, sWatchFilename.Substring(0, MAX_PATH - 5 - (sPath == null ? 0 : sPath.Length)));
                     }
                     break;
                 // Types with no output file, such as CPU, MEMORY and REGISTRY, all share the name
@@ -639,8 +646,15 @@ namespace ExMonitorCore.WebWatchBotObjects
 
             SqlDataReader oSqlDataReader = m_oDBCore.ExecuteQueryGetSqlDataReader(sSQL);
 
-            // Reads only the first row and keeps no value; the result is always true.
-            if (oSqlDataReader != null) oSqlDataReader.Read();
+            // Reads only the first row and keeps no value; false when the query fails.
+            if (oSqlDataReader == null)
+            {
+                LastError = m_oDBCore.GetLastError();
+                return false;
+            }
+
+            oSqlDataReader.Read();
+            oSqlDataReader.Close();
 
             return true;
         }
@@ -650,6 +664,16 @@ namespace ExMonitorCore.WebWatchBotObjects
 
     class WatchList:ObjectBase
     {
+        private Dictionary<long, string> m_oWatchItems = new Dictionary<long, string>();
+
+        /// <summary>
+        /// The display names of the items that DBLoad read, by id.
+        /// </summary>
+        public Dictionary<long, string> WatchItems
+        {
+            get { return m_oWatchItems; }
+        }
+
         public WatchList(DBCore oDBCore, Util oUtil, string sVersion):base(oDBCore, oUtil, sVersion)
         {
         }
@@ -668,8 +692,18 @@ namespace ExMonitorCore.WebWatchBotObjects
 
             SqlDataReader oSqlDataReader = m_oDBCore.ExecuteQueryGetSqlDataReader(sSQL);
 
-            // As in DBSelect, only the first row is read and the method always returns true.
-            if (oSqlDataReader != null) oSqlDataReader.Read();
+            if (oSqlDataReader == null)
+            {
+                LastError = m_oDBCore.GetLastError();
+                return false;
+            }
+
+            m_oWatchItems.Clear();
+            while (oSqlDataReader.Read())
+            {
+                m_oWatchItems.Add(Convert.ToInt64(oSqlDataReader["Id"]), oSqlDataReader["DisplayName"].ToString());
+            }
+            oSqlDataReader.Close();
 
             return true;
         }
