@@ -510,7 +510,7 @@ namespace ExMonitorCore.WebWatchBotObjects
             string sDisplayName = GetDisplayName();
             string sPath = string.Format ("{0}\\", GetDataPath());
 
-            if (!bIncludeFullPath) sPath = null;
+            if (!bIncludeFullPath) sPath = string.Empty;
 
             sWatchFilename = m_oUtil.GetSafeFilename(sDisplayName, false);   // Do not include path since the entire path must be calculated
 
@@ -523,7 +523,7 @@ namespace ExMonitorCore.WebWatchBotObjects
                     // The name is trimmed so that path, name and extension fit in MAX_PATH.
                     if (sLogFilename.Length > MAX_PATH)
                     {
-                        sLogFilename = string.Format("{0}{1}.html", sPath , sWatchFilename.Substring (0, MAX_PATH - 5 - (sPath == null ? 0 : sPath.Length)));
+                        sLogFilename = string.Format("{0}{1}.html", sPath , sWatchFilename.Substring (0, MAX_PATH - 5 - sPath.Length));
                     }
                     break;
                 case (int)WatchItem.WATCH_TYPES.PING:
@@ -545,7 +545,7 @@ namespace ExMonitorCore.WebWatchBotObjects
                     sLogFilename = string.Format("{0}{1}.txt", sPath, sWatchFilename);
                     if (sLogFilename.Length > MAX_PATH)
                     {
-                        sLogFilename = string.Format("{0}{1}.txt", sPath, sWatchFilename.Substring(0, MAX_PATH - 5 - (sPath == null ? 0 : sPath.Length)));
+                        sLogFilename = string.Format("{0}{1}.txt", sPath, sWatchFilename.Substring(0, MAX_PATH - 5 - sPath.Length));
                     }
                     break;
                 // Types with no output file, such as CPU, MEMORY and REGISTRY, all share the name
