@@ -11,7 +11,7 @@ using Xunit;
 namespace ExMonitor.Tests
 {
     /// <summary>
-    /// The login site, started as the README starts it (002_ASP/start-site.sh).
+    /// The login site, started as the README starts it (ExMonitorASP/start-site.sh).
     /// </summary>
     public class LoginSiteTests : IDisposable
     {
@@ -24,8 +24,8 @@ namespace ExMonitor.Tests
             m_sUrl = string.Format("http://127.0.0.1:{0}/Login.aspx", nPort);
 
             string sRoot = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(sRoot, "002_ASP", "start-site.sh"))) sRoot = Path.GetDirectoryName(sRoot.TrimEnd('/'));
-            ProcessStartInfo oStart = new ProcessStartInfo("bash", Path.Combine(sRoot, "002_ASP", "start-site.sh")) { UseShellExecute = false };
+            while (!File.Exists(Path.Combine(sRoot, "ExMonitorASP", "start-site.sh"))) sRoot = Path.GetDirectoryName(sRoot.TrimEnd('/'));
+            ProcessStartInfo oStart = new ProcessStartInfo("bash", Path.Combine(sRoot, "ExMonitorASP", "start-site.sh")) { UseShellExecute = false };
             oStart.EnvironmentVariables["PORT"] = nPort.ToString();
             m_oSite = Process.Start(oStart);
 
