@@ -224,8 +224,7 @@ namespace Utility
         {
             if (m_sLogFilename != null && m_oStreamWriter != null || this.InMemoryLog)
             {
-                DateTime sDT = new DateTime();
-                sDT = DateTime.Now;
+                DateTime sDT = DateTime.Now;
                 sBuffer = string.Format("[{2}/{1}/{3} {4:d2}:{5:d2}:{6:d2}:{7}]{0}", sBuffer, sDT.Day.ToString(), sDT.Month.ToString(), sDT.Year.ToString(), sDT.Hour.ToString("d2"), sDT.Minute.ToString("d2"), sDT.Second.ToString("d2"), sDT.Millisecond.ToString("d3"));
                 if (this.InMemoryLog)
                 {
@@ -339,7 +338,6 @@ namespace Utility
                 }
                 catch (Exception ex)
                 {
-                    string sDetail = string.Format("(01024) CaptureError failed while trying to add error to collectionDetail: {0}", ex.Message);
                     throw ex;
                 }
             }
@@ -371,63 +369,45 @@ namespace Utility
 
             switch (nDateIndex)
             {
-                case 0://IDX_ALL_TIME
+                case (int)TIME_FRAME.IDX_ALL_TIME:
                     {
-                        DateTime dtMin = new DateTime(2000, 1, 1, 0, 0, 0);
-                        oStart = dtMin;
+                        oStart = new DateTime(2000, 1, 1, 0, 0, 0);
                         oEnd = dtNow;
                         break;
                     }
-                case 1://IDX_TODAY
+                case (int)TIME_FRAME.IDX_TODAY:
                     {
-                        DateTime dt = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
-                        oStart = dt;
+                        oStart = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
                         oEnd = dtNow;
                         break;
                     }
-                case 2://IDX_YESTERDAY
+                case (int)TIME_FRAME.IDX_YESTERDAY:
                     {
-                        DateTime start = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
-                        oStart = start;
-                        oStart = oStart.AddDays(-1);
-
-                        DateTime end = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 23, 59, 59);
-                        oEnd = end;
-                        oEnd = oEnd.AddDays(-1);
+                        oStart = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0).AddDays(-1);
+                        oEnd = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 23, 59, 59).AddDays(-1);
                         break;
                     }
-                case 3://IDX_LAST_7_DAYS
+                case (int)TIME_FRAME.IDX_LAST_7_DAYS:
                     {
-                        DateTime start = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
-                        oStart = start;
-                        oStart = oStart.AddDays(-7);
-
+                        oStart = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0).AddDays(-7);
                         oEnd = dtNow;
                         break;
                     }
-                case 4://IDX_LAST_30_DAYS
+                case (int)TIME_FRAME.IDX_LAST_30_DAYS:
                     {
-                        DateTime start = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
-                        oStart = start;
-                        oStart = oStart.AddDays(-30);
-
+                        oStart = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0).AddDays(-30);
                         oEnd = dtNow;
                         break;
                     }
-                case 5://IDX_LAST_WEEK
+                case (int)TIME_FRAME.IDX_LAST_WEEK:
                     {
-                        int nDayOfWeek = ((int)(dtNow.DayOfWeek) + 6) % 7; // days since Monday
+                        int nDayOfWeek = ((int)dtNow.DayOfWeek + 6) % 7; // days since Monday
 
-                        DateTime start = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
-                        oStart = start;
-                        oStart = oStart.AddDays(-nDayOfWeek - 7);
-
-                        DateTime end = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0);
-                        oEnd = end;
-                        oEnd = oEnd.AddDays(-nDayOfWeek);
+                        oStart = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0).AddDays(-nDayOfWeek - 7);
+                        oEnd = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, 0, 0, 0).AddDays(-nDayOfWeek);
                         break;
                     }
-                case 6://IDX_LAST_MONTH
+                case (int)TIME_FRAME.IDX_LAST_MONTH:
                     {
                         int nMonth = dtNow.Month - 1;
                         int nYear = dtNow.Year;
@@ -435,29 +415,22 @@ namespace Utility
                         if (nMonth < 1)
                         {
                             nMonth = 12;
-                            int x = nYear;
-                            nYear = x - 1;
+                            nYear = nYear - 1;
                         }
 
-                        DateTime start = new DateTime(nYear, nMonth, 1, 0, 0, 0);
-                        oStart = start;
-
-                        DateTime end = new DateTime(dtNow.Year, dtNow.Month, 1, 23, 59, 59);
-                        end = end.AddDays(-1);
-                        oEnd = end;
+                        oStart = new DateTime(nYear, nMonth, 1, 0, 0, 0);
+                        oEnd = new DateTime(dtNow.Year, dtNow.Month, 1, 23, 59, 59).AddDays(-1);
                         break;
                     }
-                case 7://IDX_MONTH_TO_DATE
+                case (int)TIME_FRAME.IDX_MONTH_TO_DATE:
                     {
-                        DateTime start = new DateTime(dtNow.Year, dtNow.Month, 1, 0, 0, 0);
-                        oStart = start;
+                        oStart = new DateTime(dtNow.Year, dtNow.Month, 1, 0, 0, 0);
                         oEnd = dtNow;
                         break;
                     }
-                case 8://IDX_YEAR_TO_DATE
+                case (int)TIME_FRAME.IDX_YEAR_TO_DATE:
                     {
-                        DateTime start = new DateTime(dtNow.Year, 1, 1, 0, 0, 0);
-                        oStart = start;
+                        oStart = new DateTime(dtNow.Year, 1, 1, 0, 0, 0);
                         oEnd = dtNow;
                         break;
                     }
@@ -528,7 +501,7 @@ namespace Utility
             extProcess.StartInfo.UseShellExecute = false;
             extProcess.StartInfo.RedirectStandardOutput = true;
             extProcess.Start();
-            string Output = extProcess.StandardOutput.ReadToEnd();
+            extProcess.StandardOutput.ReadToEnd();
 
             extProcess.Close();
         }
