@@ -19,7 +19,7 @@ namespace ExMonitorCore
 
         public void Main()
         {
-            Dictionary<int, ThreadWorker> _MyTcpWorkerList = new Dictionary<int, ThreadWorker>();
+            Dictionary<int, ThreadWorker> _MyWorkerList = new Dictionary<int, ThreadWorker>();
             Dictionary<int, Thread> _MyWorkerThreads = new Dictionary<int, Thread>();
             ThreadWorker oWorker = null;
             Thread oThread = null;
@@ -34,7 +34,7 @@ namespace ExMonitorCore
                 oThread = new Thread(new ThreadStart(oWorker.DoWork));
                 oThread.Name = string.Format("Thread {0}", i);
 
-                _MyTcpWorkerList.Add(i, oWorker);
+                _MyWorkerList.Add(i, oWorker);
                 _MyWorkerThreads.Add(i, oThread);
                 oThread.Start();
 
@@ -53,7 +53,7 @@ namespace ExMonitorCore
             // Signal the worker thread to terminate via a public property.
             for (int i = 1; i <= TOTAL_THREADS; i++)
             {
-                oWorker = _MyTcpWorkerList[i];
+                oWorker = _MyWorkerList[i];
                 oWorker.RequestStop();
 
                 oThread = _MyWorkerThreads[i];
@@ -70,8 +70,6 @@ namespace ExMonitorCore
             // only intialize once 
             if (!m_bInitialized)
             {
-                bool bSuccess = true;
-
                 // create both objects to do some work
                 m_oUtil = new Util();
 

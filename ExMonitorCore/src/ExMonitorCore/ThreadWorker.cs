@@ -36,7 +36,7 @@ namespace ExMonitorCore
 
             while (!_shouldStop)
             {
-                string strHtml = HttpUtil.GetWebPage("http://localhost", HttpUtil.CharsetTypes.ISO_8859_1);
+                HttpUtil.GetWebPage("http://localhost", HttpUtil.CharsetTypes.ISO_8859_1);
                 m_oUtil.WriteToLogFile("Loading web page");
                 for (long i = 0; i < nMax; i++)
                 {

@@ -14,7 +14,7 @@ namespace ExMonitorCore.WebWatchBotObjects
         private string m_sHostname = null;
         private Https m_oHttps = new Https();
         private bool m_bInitialized = false;
-        private readonly ExMonitorCore.Models.CertificateData _serverCertificateData = new ExMonitorCore.Models.CertificateData();
+        private readonly Models.CertificateData _serverCertificateData = new Models.CertificateData();
 
         #endregion Data
 

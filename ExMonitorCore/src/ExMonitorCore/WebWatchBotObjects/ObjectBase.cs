@@ -88,13 +88,9 @@ namespace ExMonitorCore.WebWatchBotObjects
 
         protected string GetLogPath()
         {
-            string sLogPath = null;
-
             // Uses the base GetDataPath, not WatchItem's override, since the call is made from
             // ObjectBase. A null data path yields "\\logs\\".
-            sLogPath = string.Format ("{0}\\logs\\",GetDataPath ());
-
-            return sLogPath;
+            return string.Format ("{0}\\logs\\",GetDataPath ());
         }
 
         protected string GetDataPath()
@@ -562,13 +558,13 @@ namespace ExMonitorCore.WebWatchBotObjects
             string sFixedDisplayName = null;
             string sDisplayName = null;
 
-            string sLogDuration = null;
+            string sLogType = null;
             
             // A LOG_TYPE of 0 means logging is off and gives null. A value that is not numeric
             // makes Convert.ToInt32 throw.
-            if ( ! m_oExRegistry.GetHKLMValueString(string.Format("{0}General",RegistryPath), "LOG_TYPE", out sLogDuration)) return null;
+            if ( ! m_oExRegistry.GetHKLMValueString(string.Format("{0}General",RegistryPath), "LOG_TYPE", out sLogType)) return null;
 
-            int nLogType = Convert.ToInt32(sLogDuration);
+            int nLogType = Convert.ToInt32(sLogType);
 
             if (nLogType == 0) return null;
 
